@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class Parking_Buttom : MonoBehaviour {
+
+	public void OnTriggerEnter(Collider ParkingArea){
+		// Only colliders tagged Player pass this check.
+		if(ParkingArea.gameObject.tag=="Player"){
+		}
+	}
+	
+	public void OnTriggerExit(Collider ParkingArea){
+		if(ParkingArea.gameObject.tag=="Player"){
+		}
+		
+	}
+}
