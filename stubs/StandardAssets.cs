@@ -1,6 +1,7 @@
 // Replacement for the parts of Unity's Standard Assets that the scripts use (not the package). The
-// flight model is not rebuilt: Throttle follows the user control's throttle within 0..1, and
-// Altitude is the plane's height above the ground at y = 0.
+// flight model is not rebuilt: Throttle follows the user control's throttle within 0..1, the plane
+// (once not kinematic) moves forward at Throttle times MaxSpeed, and Altitude is its height above
+// the ground at y = 0.
 using UnityEngine;
 
 namespace UnityStandardAssets.Vehicles.Aeroplane
@@ -12,6 +13,7 @@ namespace UnityStandardAssets.Vehicles.Aeroplane
 		public float RollInput { get; private set; }
 		public float PitchInput { get; private set; }
 		public float Altitude { get { return transform.position.y; } }
+		public float MaxSpeed = 50f;
 
 		public void Move(float rollInput, float pitchInput, float throttleInput, bool airBrakes)
 		{
@@ -19,6 +21,8 @@ namespace UnityStandardAssets.Vehicles.Aeroplane
 			PitchInput = Mathf.Clamp(pitchInput, -1f, 1f);
 			Throttle = Mathf.Clamp01(throttleInput);
 			AirBrakes = airBrakes;
+			Rigidbody body = GetComponent<Rigidbody>();
+			if (body != null && !body.isKinematic) body.velocity = transform.TransformDirection(Vector3.forward) * Throttle * MaxSpeed * (airBrakes ? 0.5f : 1f);
 		}
 	}
 

@@ -72,7 +72,7 @@ namespace UnityEngine
 			foreach (Timer t in timers.Where(t => t.at <= Time.time).OrderBy(t => t.at).ToList())
 			{
 				timers.Remove(t);
-				if (t.owner == null || (!t.owner.destroyed && t.owner.gameObject.activeInHierarchy)) t.run();
+				if (t.owner == null || (!t.owner.destroyed && t.owner.gameObject.activeInHierarchy)) Call(() => { t.run(); return null; });
 			}
 			down = null;
 			if (pendingScene != null) { string s = pendingScene; pendingScene = null; LoadScene(s); }
@@ -80,16 +80,18 @@ namespace UnityEngine
 
 		static bool Runs(Behaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy && b.gameObject.inScene; }
 
-		/// <summary>Every active object in the scene, parents before children.</summary>
-		internal static IEnumerable<GameObject> Active()
+		internal static IEnumerable<GameObject> Active() { return Objects(false); }
+
+		/// <summary>Every object in the scene (the active ones only, or all), parents before children.</summary>
+		public static IEnumerable<GameObject> Objects(bool inactiveToo)
 		{
-			var stack = new Stack<GameObject>(roots.Where(g => !g.prefab && g.active).Reverse());
+			var stack = new Stack<GameObject>(roots.Where(g => !g.prefab && (inactiveToo || g.active)).Reverse());
 			while (stack.Count > 0)
 			{
 				GameObject go = stack.Pop();
 				yield return go;
 				for (int i = go.transform.children.Count - 1; i >= 0; i--)
-					if (go.transform.children[i].gameObject.active) stack.Push(go.transform.children[i].gameObject);
+					if (inactiveToo || go.transform.children[i].gameObject.active) stack.Push(go.transform.children[i].gameObject);
 			}
 		}
 
@@ -161,8 +163,20 @@ namespace UnityEngine
 				methods[(type, method)] = m;
 			}
 			if (m == null) return;
-			object result = m.Invoke(target, null);
+			object result = Call(() => m.Invoke(target, null));
 			if (result is IEnumerator routine && target is MonoBehaviour mb) Step(mb, routine, new Coroutine());
+		}
+
+		/// <summary>Runs script code; as in Unity, an exception is logged and the frame goes on.</summary>
+		public static object Call(Func<object> code)
+		{
+			try { return code(); }
+			catch (Exception e)
+			{
+				while (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
+				Debug.Log(e.GetType().Name + ": " + e.Message);
+				return null;
+			}
 		}
 
 		internal static void After(MonoBehaviour owner, float delay, Action run, bool invoke = false)
@@ -174,7 +188,7 @@ namespace UnityEngine
 		internal static void Step(MonoBehaviour owner, IEnumerator routine, Coroutine co)
 		{
 			if (owner.destroyed) return;
-			if (!routine.MoveNext()) { co.done = true; return; }
+			if (!(bool)(Call(() => routine.MoveNext()) ?? false)) { co.done = true; return; }
 			float delay = routine.Current is WaitForSeconds w ? w.seconds : 0f;
 			After(owner, delay, () => Step(owner, routine, co));
 		}

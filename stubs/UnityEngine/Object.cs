@@ -143,6 +143,7 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { foreach (Component c in components) if (c is T t) return t; return default(T); }
 		public Component GetComponent(Type type) { foreach (Component c in components) if (type.IsInstanceOfType(c)) return c; return null; }
+		public Component[] GetComponents(Type type) { return components.FindAll(type.IsInstanceOfType).ToArray(); }
 
 		public void SetActive(bool value)
 		{
