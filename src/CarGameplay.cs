@@ -9,7 +9,7 @@ public class CarGameplay : MonoBehaviour {
 	private GamePlay player_State;
 	/// <summary>
 	/// Compared with Time.time, so impacts before 0.2 s of play are ignored; each counted impact
-	/// pushes it 2 s later, acting as a cooldown.
+	/// sets it 2 s ahead of Time.time, acting as a cooldown.
 	/// </summary>
 	private float collisionImpactDelay = 0.2f;
 	[SerializeField]
@@ -72,10 +72,8 @@ public class CarGameplay : MonoBehaviour {
             // if impact with a @static object or impact velocty is above 20 m/s.
             if (collision.gameObject.layer == LayerMask.NameToLayer("BG") || collision.relativeVelocity.magnitude > 20)
             {
-                // Adds 2 s to the current threshold rather than setting Time.time + 2; with a
-                // threshold already far behind Time.time, the next impact still passes straight
-                // away.
-                collisionImpactDelay += 2f;
+                // Impacts within the next 2 s are not counted.
+                collisionImpactDelay = Time.time + 2f;
                 // Play impact sound.
                 player_State.gameObject.GetComponent<soundControll>().collisionImpact();
                 // Call code for applying player health reduction

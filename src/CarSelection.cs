@@ -95,6 +95,7 @@ public class CarSelection : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
+		changeStat();
 	}
 
     /// <summary>
@@ -226,14 +227,13 @@ public class CarSelection : MonoBehaviour {
 
 	public void checkLockIcon()
 	{
-		// Prev is disabled at the first car and Next at the second; Next stays enabled on car 3,
-		// and right_bttn's bound of 3 stops further movement.
+		// Prev is disabled at the first car and Next at the last, car 3.
 		if (carNumber == 1) {
 			carButton1.interactable = false;
 		} else {
 			carButton1.interactable = true;
 		}
-		if (carNumber == 2) {
+		if (carNumber == 3) {
 			carButton2.interactable = false;
 		} else {
 			carButton2.interactable = true;

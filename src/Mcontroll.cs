@@ -33,6 +33,7 @@ public class Mcontroll : MonoBehaviour {
 		Invoke ("LoadScriptassets", 2f);
 		// Starts at 3 seconds, after the assets load at 2, and repeats every 0.1 seconds.
 		InvokeRepeating ("updateSpeedoMeter", 3f, 0.1f);
+		InvokeRepeating ("CheckHight", 3f, 0.1f);
 
 		carControlMode = false;
 
@@ -56,7 +57,10 @@ public class Mcontroll : MonoBehaviour {
 	}
 
 	public void controlActiceStat(bool n){
-		
+		controle_active = n;
+		for (int i = 0; i < gameControl.Length; i++) {
+			gameControl[i].SetActive(n);
+		}
 	}
 
 	#region UI events
