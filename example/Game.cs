@@ -58,6 +58,7 @@ public static class Game
 					break;
 				case "move": Object(w[1]).transform.position = new Vector3(Number(w[2]), Number(w[3]), Number(w[4])); break;
 				case "trigger": Touch(Object(w[1]), Object(w[2]), "OnTriggerEnter", o => o.GetComponent<Collider>()); break;
+				case "leave": Touch(Object(w[1]), Object(w[2]), "OnTriggerExit", o => o.GetComponent<Collider>()); break;
 				case "hit": Touch(Object(w[1]), Object(w[2]), "OnCollisionEnter", o => new Collision(o, new Vector3(0, 0, Number(w[3])))); break;
 				case "show": Console.Write(w.Length > 1 ? Show(Object(w[1])) : Show()); break;
 				default: Console.WriteLine("unknown command: " + w[0]); break;
@@ -106,6 +107,7 @@ public static class Game
 	/// <summary>Sends a trigger or collision message to the components of both objects, each given the other.</summary>
 	static void Touch(GameObject a, GameObject b, string message, Func<GameObject, object> other)
 	{
+		if (!a.activeInHierarchy || !b.activeInHierarchy) { Console.WriteLine("nothing touches: " + (a.activeInHierarchy ? b : a).name + " is not active"); return; }
 		foreach (var (target, arg) in new[] { (a, other(b)), (b, other(a)) })
 			foreach (Component c in target.GetComponents(typeof(Component)))
 			{

@@ -26,9 +26,10 @@ namespace UnityEngine
 		internal static KeyCode? pressed, down;
 		static bool building;
 
-		/// <summary>Forgets every object, timer and pending input; the next LoadScene starts afresh.</summary>
+		/// <summary>Destroys every object and forgets every timer and pending input; the next LoadScene starts afresh.</summary>
 		public static void Reset()
 		{
+			foreach (GameObject go in roots.ToArray()) Destroy(go);
 			roots.Clear(); timers.Clear(); pendingScene = null; pressed = down = null; Quit = false;
 			Time.timeScale = 1f; Time.time = 0f; AudioListener.pause = false; AudioListener.volume = 1f;
 		}
