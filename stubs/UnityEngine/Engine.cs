@@ -131,24 +131,24 @@ namespace UnityEngine
 			if (ReferenceEquals(obj, null) || obj.destroyed) return;
 			if (obj is Component c && !(obj is Transform))
 			{
-				if (c is Behaviour b && b.enabledNotified) Notify(b, false);
-				if (c.awoken) Send(c, "OnDestroy");
-				c.destroyed = true;
+				End(c);
 				c.gameObject.components.Remove(c);
-				timers.RemoveAll(t => t.owner == c);
 				return;
 			}
 			GameObject go = Owner(obj);
 			foreach (Transform child in go.transform.children.ToArray()) Destroy(child.gameObject);
-			foreach (Component comp in go.components.ToArray())
-			{
-				if (comp is Behaviour b && b.enabledNotified) Notify(b, false);
-				if (comp.awoken) Send(comp, "OnDestroy");
-				comp.destroyed = true;
-				timers.RemoveAll(t => t.owner == comp);
-			}
+			foreach (Component comp in go.components.ToArray()) End(comp);
 			go.destroyed = true;
 			if (go.transform._parent != null) go.transform._parent.children.Remove(go.transform); else roots.Remove(go);
+		}
+
+		/// <summary>OnDisable and OnDestroy where they are owed; the component's timers and coroutines stop.</summary>
+		static void End(Component c)
+		{
+			if (c is Behaviour b && b.enabledNotified) Notify(b, false);
+			if (c.awoken) Send(c, "OnDestroy");
+			c.destroyed = true;
+			timers.RemoveAll(t => t.owner == c);
 		}
 
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
