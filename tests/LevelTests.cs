@@ -241,7 +241,10 @@ public class LevelTests : GameTest
 		Assert.Equal(stopped, truck.position);
 		Do("trigger Truck Plane1", "wait 0.5");
 		Assert.NotEqual(stopped, truck.position);
-		Assert.NotNull(GameObject.Find("Billboard").GetComponent<Renderer>().material.mainTexture);
+		Material billboard = GameObject.Find("Billboard").GetComponent<Renderer>().material;
+		Texture shown = billboard.mainTexture;
+		Do("wait 0.34");
+		Assert.NotSame(shown, billboard.mainTexture);
 		Assert.True(GameObject.Find("Water").GetComponent<Renderer>().material.mainTextureOffset.x < 0);
 		Do("click MobileBttn.forwardBttnpressed");
 		Assert.Equal(1f, GameObject.Find("ForwardMark").transform.position.x);
