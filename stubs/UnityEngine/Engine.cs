@@ -42,7 +42,6 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in roots.ToArray())
 				if (!go.keep) Destroy(go);
-			timers.RemoveAll(t => t.owner != null && t.owner.destroyed);
 			sceneName = name;
 			building = true;
 			try { Scenes[name](); } finally { building = false; }
@@ -165,7 +164,7 @@ namespace UnityEngine
 			}
 			if (m == null) return;
 			object result = Call(() => m.Invoke(target, null));
-			if (result is IEnumerator routine && target is MonoBehaviour mb) Step(mb, routine, new Coroutine());
+			if (result is IEnumerator routine && target is MonoBehaviour mb) Step(mb, routine);
 		}
 
 		/// <summary>Runs script code; as in Unity, an exception is logged and the frame goes on.</summary>
@@ -186,12 +185,12 @@ namespace UnityEngine
 		}
 
 		/// <summary>Runs a coroutine up to its next yield; WaitForSeconds resumes it in scaled time, anything else next frame.</summary>
-		internal static void Step(MonoBehaviour owner, IEnumerator routine, Coroutine co)
+		internal static void Step(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (owner.destroyed) return;
-			if (!(bool)(Call(() => routine.MoveNext()) ?? false)) { co.done = true; return; }
+			if (!(bool)(Call(() => routine.MoveNext()) ?? false)) return;
 			float delay = routine.Current is WaitForSeconds w ? w.seconds : 0f;
-			After(owner, delay, () => Step(owner, routine, co));
+			After(owner, delay, () => Step(owner, routine));
 		}
 	}
 

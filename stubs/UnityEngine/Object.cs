@@ -189,15 +189,14 @@ namespace UnityEngine
 		internal override void Reset() { base.Reset(); enabledNotified = false; started = false; }
 	}
 
-	public class Coroutine { internal bool done; }
+	public class Coroutine { }
 
 	public class MonoBehaviour : Behaviour
 	{
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			var co = new Coroutine();
-			Engine.Step(this, routine, co);
-			return co;
+			Engine.Step(this, routine);
+			return new Coroutine();
 		}
 
 		public void Invoke(string methodName, float time) { Engine.After(this, time, () => Engine.Send(this, methodName)); }
