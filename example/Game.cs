@@ -60,7 +60,7 @@ public static class Game
 				case "trigger": Touch(Object(w[1]), Object(w[2]), "OnTriggerEnter", o => o.GetComponent<Collider>()); break;
 				case "leave": Touch(Object(w[1]), Object(w[2]), "OnTriggerExit", o => o.GetComponent<Collider>()); break;
 				case "hit": Touch(Object(w[1]), Object(w[2]), "OnCollisionEnter", o => new Collision(o, new Vector3(0, 0, Number(w[3])))); break;
-				case "show": Console.Write(w.Length > 1 ? Show(Object(w[1])) : Show()); break;
+				case "show": Console.Write(w.Length > 1 ? Show(Object(string.Join(" ", w.Skip(1)))) : Show()); break;
 				default: Console.WriteLine("unknown command: " + w[0]); break;
 			}
 		});
@@ -97,8 +97,10 @@ public static class Game
 		var component = UnityEngine.Object.FindObjectOfType(type);
 		if (component == null) { Console.WriteLine("no active " + p[0]); return; }
 		MethodInfo m = type.GetMethods().Where(x => x.Name == p[1]).OrderBy(x => x.GetParameters().Length).First();
+		GameObject selected = arg != null && m.GetParameters().Any(x => x.ParameterType == typeof(BaseEventData)) ? Object(arg) : null;
+		if (selected != null && selected.GetComponent<Button>() is Button button && !button.interactable) { Console.WriteLine(arg + " is off"); return; }
 		object[] args = m.GetParameters().Select(x =>
-			x.ParameterType == typeof(BaseEventData) ? new BaseEventData { selectedObject = arg == null ? null : Object(arg) } :
+			x.ParameterType == typeof(BaseEventData) ? new BaseEventData { selectedObject = selected } :
 			arg == null ? x.DefaultValue : Convert.ChangeType(arg, x.ParameterType, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
 		object result = Engine.Call(() => m.Invoke(component, args));
 		if (result is System.Collections.IEnumerator routine) ((MonoBehaviour)component).StartCoroutine(routine);
@@ -120,6 +122,7 @@ public static class Game
 	static string Show()
 	{
 		var s = new StringBuilder("scene: " + Application.loadedLevelName + "\n");
+		s.Append("sound: " + (AudioListener.pause ? "paused" : "on") + ", volume " + AudioListener.volume.ToString("0.##") + "\n");
 		foreach (GameObject go in Engine.Objects(false))
 		{
 			var parts = new List<string>();
@@ -137,10 +140,10 @@ public static class Game
 		return s.ToString();
 	}
 
-	/// <summary>One object: position, active state, and its components' public numbers, bools and strings.</summary>
+	/// <summary>One object: position, rotation, active state, and its components' public numbers, bools and strings.</summary>
 	static string Show(GameObject go)
 	{
-		var s = new StringBuilder(go.name + " at " + go.transform.position + (go.activeInHierarchy ? " active" : " inactive") + "\n");
+		var s = new StringBuilder(go.name + " at " + go.transform.position + " rotation " + go.transform.rotation + (go.activeInHierarchy ? " active" : " inactive") + "\n");
 		foreach (Component c in go.GetComponents(typeof(Component)))
 		{
 			var values = new List<string>();
@@ -151,6 +154,7 @@ public static class Game
 				object v = m is FieldInfo f ? f.GetValue(c) : ((PropertyInfo)m).GetValue(c);
 				values.Add(m.Name + "=" + (v is float x ? x.ToString("0.##") : v));
 			}
+			if (c is Renderer r) values.Add("texture=" + r.sharedMaterial.mainTexture + " alpha=" + r.sharedMaterial.color.a.ToString("0.##") + " offset=" + r.sharedMaterial.mainTextureOffset + " scale=" + r.sharedMaterial.mainTextureScale);
 			s.Append("  " + c.GetType().Name + ": " + string.Join(" ", values) + "\n");
 		}
 		return s.ToString();

@@ -24,9 +24,10 @@ public abstract class GameTest : IDisposable
 	/// <summary>Past the splash, in the main menu.</summary>
 	protected static string Menu(params string[] commands) { return Play(new[] { "wait 4" }.Concat(commands).ToArray()); }
 
-	/// <summary>Level n in play, the countdown over, with the car saved as the one to fly.</summary>
+	/// <summary>Level n in play, the countdown over, with the car saved as the one to fly; car 1's progress reaches level n, so its button is on.</summary>
 	protected static string Level(int n, params string[] commands)
 	{
+		if (PlayerPrefs.GetInt("Car1Level") < n - 1) PlayerPrefs.SetInt("Car1Level", n - 1);
 		return Menu(new[] { "click LevelSelection.levelLoad " + n + "_btn", "wait 5" }.Concat(commands).ToArray());
 	}
 

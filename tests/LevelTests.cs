@@ -7,6 +7,7 @@ public class LevelTests : GameTest
 	[Fact]
 	public void LevelStartsAfterTheCountdownWithPlaneZoneCheckpointsAndClock()
 	{
+		PlayerPrefs.SetInt("Car1Level", 1);
 		string log = Menu("click LevelSelection.levelLoad 2_btn", "wait 1.2");
 		Assert.Equal("\"2\"", Shown("CountdownText"));
 		Do("wait 2");

@@ -175,6 +175,8 @@ public class MenuTests : GameTest
 		Assert.Equal("off", Shown("20_btn"));
 		Do("click LevelSelection.left_bttn");
 		Assert.Equal("on", Shown("1_btn"));
+		Assert.Contains("5_btn is off", Do("click LevelSelection.levelLoad 5_btn", "wait 0.1"));
+		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Do("click LevelSelection.levelLoad 4_btn", "wait 0.1");
 		Assert.Equal(4, PlayerPrefs.GetInt("CurrentLevel"));
 		Assert.Equal("Level1", Application.loadedLevelName);

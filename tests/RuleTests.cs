@@ -45,6 +45,7 @@ public class RuleTests : GameTest
 	public void EachCarHasItsOwnProgressClockAndUpgradePrices()
 	{
 		PlayerPrefs.SetInt("car2", 1);
+		PlayerPrefs.SetInt("Car2Level", 5);
 		PlayerPrefs.SetInt("2_shope_1_1", 3);
 		Menu("click CarSelection.busselection 2", "click CarSelection.Drive_bttn", "click Store.getData");
 		Assert.Equal("\"7000\"", Shown("Price1"));
@@ -83,6 +84,7 @@ public class RuleTests : GameTest
 	public void BackKeyWaitsForTheCountdownAndOffersCostNothingOnceTheLevelIsOver()
 	{
 		PlayerPrefs.SetInt("Coin", 500);
+		PlayerPrefs.SetInt("Car1Level", 2);
 		Menu("click LevelSelection.levelLoad 3_btn", "wait 2", "key Escape");
 		Assert.Null(Title());
 		Do("wait 3", "trigger Tower Plane1", "click GamePlay.getMoreLife", "click GamePlay.getMoreTime", "key Escape");

@@ -74,6 +74,7 @@ namespace UnityEngine
 			return Euler(-MathF.Asin(f.y) * 180f / MathF.PI, MathF.Atan2(f.x, f.z) * 180f / MathF.PI, 0f);
 		}
 
+		public override string ToString() { return "(" + x.ToString("0.##") + ", " + y.ToString("0.##") + ", " + z.ToString("0.##") + ", " + w.ToString("0.##") + ")"; }
 		public static Quaternion operator *(Quaternion a, Quaternion b) { return new Quaternion(a.q * b.q); }
 		public static Vector3 operator *(Quaternion a, Vector3 v) { return new Vector3(Num.Vector3.Transform(v.N, a.q)); }
 	}
