@@ -77,6 +77,10 @@ public class Store : MonoBehaviour {
 		if(n[0]=="shope"){
 			currentShope=index;
 			currentItemLevel [currentShope - 1].value=(float)PlayerPrefs.GetInt (currentPlayer + "_shope_" + currentShope + "_" + 1);
+			// Level 5 is the top of the price table: nothing more to buy.
+			if (currentItemLevel [currentShope - 1].value >= priceList[currentPlayer-1].Length) {
+				return;
+			}
 			for(int i=1;i<=shopButton.Length;i++){
 
 
@@ -98,6 +102,8 @@ public class Store : MonoBehaviour {
 					StartCoroutine(messageState(InsufficentMessage));
 				}
 
+				// One level a click.
+				break;
 			}
 
 		}

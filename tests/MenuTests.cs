@@ -146,14 +146,19 @@ public class MenuTests : GameTest
 	[Fact]
 	public void GarageUpgradesArePaidFromThePriceTableWhileCoinsLast()
 	{
-		PlayerPrefs.SetInt("Coin", 3500);
-		Menu("click Store.getData");
+		PlayerPrefs.SetInt("Coin", 8500);
+		PlayerPrefs.SetInt("1_shope_2_1", 5);
+		Menu("click Store.getData", "click Store.Mall shope_2");
+		Assert.Equal(8500, Coins());
 		Assert.Equal("\"1000\"", Shown("Price1"));
 		Do("click Store.Mall shope_1");
-		Assert.Equal(500, Coins());
-		Assert.Equal(3, PlayerPrefs.GetInt("1_shope_1_1"));
-		Assert.Equal("\"3000\"", Shown("Price1"));
-		Assert.Equal("slider 3", Shown("Upgrade1"));
+		Assert.Equal(7500, Coins());
+		Assert.Null(GameObject.Find("InsufficientCoins"));
+		Do("click Store.Mall shope_1", "click Store.Mall shope_1", "click Store.Mall shope_1");
+		Assert.Equal(2500, Coins());
+		Assert.Equal(4, PlayerPrefs.GetInt("1_shope_1_1"));
+		Assert.Equal("\"4000\"", Shown("Price1"));
+		Assert.Equal("slider 4", Shown("Upgrade1"));
 		Assert.NotNull(GameObject.Find("InsufficientCoins"));
 		Do("wait 2.1");
 		Assert.Null(GameObject.Find("InsufficientCoins"));
