@@ -384,6 +384,8 @@ public class GamePlay : MonoBehaviour {
 			LoadVideo();
 		}else{
            	life += 50;
+            int Coin = PlayerPrefs.GetInt("Coin");
+            PlayerPrefs.SetInt("Coin", (Coin - 100));
             tempObj = new int[] { 1, 3  , 8 };
             SetActiveItem(tempObj);
             lastUi = 5;
@@ -541,11 +543,11 @@ public class GamePlay : MonoBehaviour {
         GetComponent<Mcontroll>().controlActiceStat(false);
         Debug.Log("LevelComplete");
         // The guard repeated below stops the end screen unless all checkpoints are reached.
-        if (ParkingAreaLeft != 0){
+        if (ParkingAreaLeft > 0){
             tempObj = new int[] { 1, 3 };
             SetActiveItem(tempObj);
         }
-		if (ParkingAreaLeft != 0){
+		if (ParkingAreaLeft > 0){
 			return;
 		}
 		if(!GameStart){
