@@ -58,6 +58,10 @@ public class MainMenuBttn_Click : MonoBehaviour {
 			if (AudioListener.pause) {
 				AudioListener.pause = false;
 			}
+		} else {
+			// Sound saved off stays off, and the button shows it.
+			AudioListener.pause = true;
+			soudnBttn.overrideSprite = soundBttnTexture[1];
 		}
 
         LoadUI();
