@@ -25,6 +25,16 @@ public class AD: MonoBehaviour {
 		rewardBasedVideo.OnAdClosed += HandleRewardBasedVideoClosed;
 		rewardBasedVideo.OnAdLeavingApplication += HandleRewardBasedVideoLeftApplication;
 	}
+	// The reward video is shared by every scene, so its handlers go with this object.
+	void OnDestroy () {
+		rewardBasedVideo.OnAdLoaded -= HandleRewardBasedVideoLoaded;
+		rewardBasedVideo.OnAdFailedToLoad -= HandleRewardBasedVideoFailedToLoad;
+		rewardBasedVideo.OnAdOpening -= HandleRewardBasedVideoOpened;
+		rewardBasedVideo.OnAdStarted -= HandleRewardBasedVideoStarted;
+		rewardBasedVideo.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+		rewardBasedVideo.OnAdClosed -= HandleRewardBasedVideoClosed;
+		rewardBasedVideo.OnAdLeavingApplication -= HandleRewardBasedVideoLeftApplication;
+	}
 	// Update is called once per frame
 	void Update ()
 	{
@@ -48,7 +58,7 @@ public class AD: MonoBehaviour {
 		// Register for ad events.
 		bannerView.OnAdLoaded += HandleAdLoaded;
 		bannerView.OnAdFailedToLoad += HandleAdFailedToLoad;
-		bannerView.OnAdLoaded += HandleAdOpened;
+		bannerView.OnAdOpening += HandleAdOpened;
 		bannerView.OnAdClosed += HandleAdClosed;
 		bannerView.OnAdLeavingApplication += HandleAdLeftApplication;
 		// Load a banner ad.
@@ -67,6 +77,10 @@ public class AD: MonoBehaviour {
 			adUnitId="INSERT_INTERSTITIAL_AD_UNIT_ID_B_HERE";
 		}
 		
+		// The previous interstitial is released before a new one is made.
+		if (interstitial != null) {
+			interstitial.Destroy();
+		}
 		// Initialize an InterstitialAd.
 		interstitial = new InterstitialAd(adUnitId);
 		// Register for ad events.

@@ -1,6 +1,6 @@
 // Stand-in for the mobile ad SDK (GoogleMobileAds.Api), not the SDK: no network and no ads. LoadAd
-// loads a blank ad at once and raises OnAdLoaded; IsLoaded is true from then until Show; Show raises
-// OnAdOpening, then OnAdClosed. It never pays or rewards.
+// loads a blank ad at once and raises OnAdLoaded; IsLoaded is true from then until Show or Destroy;
+// Show raises OnAdOpening, then OnAdClosed. It never pays or rewards.
 using System;
 using System.Collections.Generic;
 
@@ -53,6 +53,8 @@ namespace GoogleMobileAds.Api
 
 		public void LoadAd(AdRequest request) { loaded = true; OnAdLoaded?.Invoke(this, EventArgs.Empty); }
 		public bool IsLoaded() { return loaded; }
+		/// <summary>Releases the ad: it can no longer be shown.</summary>
+		public void Destroy() { loaded = false; }
 
 		public void Show()
 		{
